@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class AndroidBackup
+{
+    static AndroidJavaObject pluginClass;
+	
+	/// <summary>
+	/// Static, so callers need no instance; takes and returns nothing.
+	/// </summary>
+	public static void DataChanged()
+	{
+	}
+}
