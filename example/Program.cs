@@ -31,3 +31,7 @@ foreach (BillingItem item in items)
 billing.RestoreTransactions();
 MonoBehaviour.AdvanceTime(billing.transactionDelay);
 Console.WriteLine("kept across scene loads: " + billingObject.keptAcrossSceneLoads);
+
+Application.identifier = "com.example.game";
+AndroidBackup.DataChanged();
+Console.WriteLine("backup: " + string.Join(", ", AndroidJavaObject.calls));

@@ -9,5 +9,10 @@ public class AndroidBackup
 	/// </summary>
 	public static void DataChanged()
 	{
+		if (pluginClass == null)
+		{
+			pluginClass = new AndroidJavaClass("android.app.backup.BackupManager");
+		}
+		pluginClass.CallStatic("dataChanged", Application.identifier);
 	}
 }

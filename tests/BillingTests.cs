@@ -72,4 +72,14 @@ public class BillingTests
         Assert.Equal(expected, log);
         Assert.False(billing.IsRestoringTransactions);
     }
+
+    [Fact]
+    public void DataChangedTellsTheBackupManager()
+    {
+        Application.identifier = "com.example.game";
+
+        AndroidBackup.DataChanged();
+
+        Assert.Equal("android.app.backup.BackupManager.dataChanged(com.example.game)", AndroidJavaObject.calls[AndroidJavaObject.calls.Count - 1]);
+    }
 }
