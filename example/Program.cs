@@ -9,7 +9,7 @@ billing.purchaseResult = Enum.Parse<DummyBillingApi.DummyResult>(args[0]);
 billing.storeConnectedEvent += connected => Console.WriteLine("store connected: " + connected);
 billing.productDataReceived += product => Console.WriteLine("product data received: " + product.productIdentifier);
 billing.purchaseSucceededEvent += (productId, receipt, restored, transactionId) =>
-    Console.WriteLine("purchase succeeded: " + productId + ", receipt: " + receipt + ", transactionId: " + transactionId);
+    Console.WriteLine("purchase succeeded: " + productId + ", restored: " + restored + ", receipt: " + receipt + ", transactionId: " + transactionId);
 billing.purchaseFailedEvent += error => Console.WriteLine("purchase failed: " + error);
 billing.purchaseCancelledEvent += error => Console.WriteLine("purchase cancelled: " + error);
 billing.transactionsRestoredEvent += () => Console.WriteLine("transactions restored");
@@ -28,6 +28,7 @@ foreach (BillingItem item in items)
 {
     billing.PurchaseProduct(item.productID);
 }
+MonoBehaviour.AdvanceTime(billing.transactionDelay);
 billing.RestoreTransactions();
 MonoBehaviour.AdvanceTime(billing.transactionDelay);
 Console.WriteLine("kept across scene loads: " + billingObject.keptAcrossSceneLoads);

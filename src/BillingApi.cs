@@ -66,9 +66,8 @@ public abstract class BillingApi : MonoBehaviour
     {
         if (purchaseSucceededEvent != null)
         {
-            // Always false, even for purchases replayed by a restore; handlers can check
-            // IsRestoringTransactions, which DummyBillingApi still holds true at that point.
-            bool restored = false;
+            // True for purchases replayed by a restore, while IsRestoringTransactions is held true.
+            bool restored = IsRestoringTransactions;
 
             purchaseSucceededEvent(productId, receipt, restored, transactionId);
         }

@@ -14,7 +14,7 @@ public class BillingTests
         billing.storeConnectedEvent += connected => log.Add("connected " + connected);
         billing.productDataReceived += product => log.Add("product " + product.productIdentifier);
         billing.purchaseSucceededEvent += (productId, receipt, restored, transactionId) =>
-            log.Add("succeeded " + productId + " restoring " + billing.IsRestoringTransactions);
+            log.Add("succeeded " + productId + " restored " + restored + " restoring " + billing.IsRestoringTransactions);
         billing.purchaseFailedEvent += error => log.Add("failed " + error);
         billing.purchaseCancelledEvent += error => log.Add("cancelled " + error);
         billing.transactionsRestoredEvent += () => log.Add("restored, restoring " + billing.IsRestoringTransactions);
@@ -39,7 +39,7 @@ public class BillingTests
     }
 
     [Theory]
-    [InlineData(DummyBillingApi.DummyResult.Success, "succeeded coins restoring False")]
+    [InlineData(DummyBillingApi.DummyResult.Success, "succeeded coins restored False restoring False")]
     [InlineData(DummyBillingApi.DummyResult.Failure, "failed coins")]
     [InlineData(DummyBillingApi.DummyResult.Cancelled, "cancelled coins")]
     public void PurchaseReportsOnlyItsResultAfterTheDelay(DummyBillingApi.DummyResult result, string expected)
@@ -57,7 +57,7 @@ public class BillingTests
     }
 
     [Theory]
-    [InlineData(DummyBillingApi.DummyResult.Success, true, "succeeded unlimited restoring True", "restored, restoring True")]
+    [InlineData(DummyBillingApi.DummyResult.Success, true, "succeeded unlimited restored True restoring True", "restored, restoring True")]
     [InlineData(DummyBillingApi.DummyResult.Success, false, "restored, restoring True")]
     [InlineData(DummyBillingApi.DummyResult.Failure, true, "restore failed Failed to restore transactions")]
     public void RestoreReportsItsOutcome(DummyBillingApi.DummyResult result, bool restoresUnlimitedTurns, params string[] expected)
