@@ -44,9 +44,9 @@ public class DummyBillingApi : BillingApi
                 OnStoreConnected(storeConnected);
                 foreach (BillingItem product in products)
                 {
-                    StoreKitProduct product2 = new StoreKitProduct();
-                    product2.productIdentifier = product.productID;
-                    OnProductDataReceived(product2);
+                    StoreKitProduct storeKitProduct = new StoreKitProduct();
+                    storeKitProduct.productIdentifier = product.productID;
+                    OnProductDataReceived(storeKitProduct);
                 }
             }
         );
